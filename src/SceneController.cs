@@ -60,22 +60,22 @@ public class SceneController : MonoBehaviour
         {
             case 0:
                 {
-                    item.GetComponent<Slot>().Fill(Bag.Stock._skins[Bag.Stock._hadSkins[_num]]._icon, _h, _num);
+                    item.GetComponent<Slot>().Fill(Bag.Stock._skins[Bag.Stock._hadSkins[_num]]._icon, _h, Bag.Stock._hadSkins[_num]);
                     break;
                 }
             case 1:
                 {
-                    item.GetComponent<Slot>().Fill(Bag.Stock._noses[Bag.Stock._hadNoses[_num]]._icon, _h, _num);
+                    item.GetComponent<Slot>().Fill(Bag.Stock._noses[Bag.Stock._hadNoses[_num]]._icon, _h, Bag.Stock._hadNoses[_num]);
                     break;
                 }
             case 4:
                 {
-                    item.GetComponent<Slot>().Fill(Bag.Stock._hairs[Bag.Stock._hadHairs[_num]]._icon, _h, _num);
+                    item.GetComponent<Slot>().Fill(Bag.Stock._hairs[Bag.Stock._hadHairs[_num]]._icon, _h, Bag.Stock._hadHairs[_num]);
                     break;
                 }
             case 3:
                 {
-                    item.GetComponent<Slot>().Fill(Bag.Stock._aces[Bag.Stock._hadAces[_num]]._icon, _h, _num);
+                    item.GetComponent<Slot>().Fill(Bag.Stock._aces[Bag.Stock._hadAces[_num]]._icon, _h, Bag.Stock._hadAces[_num]);
                     break;
                 }
         }
