@@ -30,7 +30,7 @@ public class Shop : MonoBehaviour
     void Start ()
     {
         Refresh();
-        Update_coinsTxt();
+        UpdateCoinsTxt();
     }
 
     /// <summary>
@@ -43,7 +43,7 @@ public class Shop : MonoBehaviour
         {          
             GameManager.Manager._money -= amount;
             Add(_type, _id);
-            Update_coinsTxt();
+            UpdateCoinsTxt();
            
             _coinsTxt[1].text = "-" + amount.ToString();
             QuestsManager.Quests.VerifyItens(1);
@@ -60,7 +60,7 @@ public class Shop : MonoBehaviour
     {
         return GameManager.Manager._money >= amount;
     }
-    public void Update_coinsTxt()
+    public void UpdateCoinsTxt()
     {
         _coinsTxt[0].text = GameManager.Manager._money.ToString();
     }

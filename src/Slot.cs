@@ -25,11 +25,11 @@ public class Slot : MonoBehaviour
         transform.GetChild(1).GetComponent<Image>().sprite = _icon;
     }
 
-    public void Fill(Sprite _sp, int _i, int _j)
+    public void Fill(Sprite _sprite, int _itemType, int _itemId)
     {
-        _icon = _sp;
-        _type = _i;
-        _id = _j;
+        _icon = _sprite;
+        _type = _itemType;
+        _id = _itemId;
 
         transform.GetChild(1).GetComponent<Image>().sprite = _icon;
     }
@@ -37,12 +37,12 @@ public class Slot : MonoBehaviour
     /// This path requires _priceTxt to be assigned, while bag slots filled through Fill do not need
     /// it.
     /// </summary>
-    public void FillShop(Sprite _sp, int _t, int _i, int _p)
+    public void FillShop(Sprite _sprite, int _itemType, int _itemId, int _itemPrice)
     {
-        _icon = _sp;
-        _type = _t;
-        _id = _i;
-        _price = _p;
+        _icon = _sprite;
+        _type = _itemType;
+        _id = _itemId;
+        _price = _itemPrice;
         _priceTxt.text = _price.ToString();
 
         transform.GetChild(1).GetComponent<Image>().sprite = _icon;
