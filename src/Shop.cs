@@ -14,7 +14,6 @@ public class Shop : MonoBehaviour
     private Animator _anim;  
     [SerializeField]
     private GameObject _content;
-    private GameObject g;
     [SerializeField]
     private Transform _handler;
     [SerializeField]
