@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DataController : MonoBehaviour
 {
-    public static DataController Controll;
+    public static DataController Control;
 
     private string SaveFile
     {
@@ -16,7 +16,7 @@ public class DataController : MonoBehaviour
 
     private void Awake()
     {
-        Controll = this;
+        Control = this;
     }
 
     public void SaveData()

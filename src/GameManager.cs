@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
 
     public void ChangeScene(string _place)
     {
-        DataController.Controll.SaveData();
+        DataController.Control.SaveData();
         SceneManager.LoadScene(_place);
     }
     // A new game; the reload saves it and shows it.

@@ -24,7 +24,7 @@ public class SceneController : MonoBehaviour
     void Start()
     {
         // Data must load before MainHUD so the texts show saved values rather than defaults.
-        DataController.Controll.LoadData();
+        DataController.Control.LoadData();
         MainHUD();
     }
 
@@ -40,7 +40,7 @@ public class SceneController : MonoBehaviour
     /// _h selects both the bag row and the item kind (0 skins, 1 noses, 3 accessories, 4 hairs). _c
     /// selects which prefab in _bagContent to use.
     /// </summary>
-    private void Gerate(int _num, int _h, int _c)
+    private void Generate(int _num, int _h, int _c)
     {
         GameObject g = Instantiate(_bagContent[_c]) as GameObject;
 
@@ -89,21 +89,21 @@ public class SceneController : MonoBehaviour
 
         for (int i = 0; i < Bag.Stock._hadSkins.Count; i++)
         {
-            Gerate(i, 0, 0);
+            Generate(i, 0, 0);
         }
         for (int i = 0; i < Bag.Stock._hadNoses.Count; i++)
         {
-            Gerate(i, 1, 0);
+            Generate(i, 1, 0);
         }
         // Accessories and hairs use prefab 1, while skins and noses use prefab 0.
         for (int i = 0; i < Bag.Stock._hadAces.Count; i++)
         {
-            Gerate(i, 3, 1);
+            Generate(i, 3, 1);
         }
 
         for (int i = 0; i < Bag.Stock._hadHairs.Count; i++)
         {
-            Gerate(i, 4, 1);
+            Generate(i, 4, 1);
         }
 
 
@@ -144,7 +144,7 @@ public class SceneController : MonoBehaviour
     {
         GameManager.Manager._nick = _name;
         // The name is saved on every change, before the screen is redrawn.
-        DataController.Controll.SaveData();
+        DataController.Control.SaveData();
         PerHUD();
     }
 }

@@ -38,7 +38,7 @@ public class Shop : MonoBehaviour
     /// </summary>
     public void UseCoins(int amount, int _type, int _id)
     {
-        if (HasEnoughtCoins(amount))
+        if (HasEnoughCoins(amount))
         {          
             GameManager.Manager._money -= amount;
             Add(_type, _id);
@@ -55,7 +55,7 @@ public class Shop : MonoBehaviour
         // The trigger fires on both branches, so the feedback animation plays after every attempt.
         _anim.SetTrigger("NoCoins");
     }
-    public bool HasEnoughtCoins(int amount)
+    public bool HasEnoughCoins(int amount)
     {
         return GameManager.Manager._money >= amount;
     }
@@ -109,7 +109,7 @@ public class Shop : MonoBehaviour
     /// <summary>
     /// Unlike the bag, _num here is the catalog index itself.
     /// </summary>
-    private void Gerate(int _num, int _h)
+    private void Generate(int _num, int _h)
     {
          GameObject g = Instantiate(_content) as GameObject;
 
@@ -155,7 +155,7 @@ public class Shop : MonoBehaviour
         {
             if(!Bag.Stock._skins[i]._isPurchased)
             {
-                Gerate(i, 0);
+                Generate(i, 0);
             }
             
         }
@@ -163,14 +163,14 @@ public class Shop : MonoBehaviour
         {
             if (!Bag.Stock._noses[i]._isPurchased)
             {
-                Gerate(i, 1);
+                Generate(i, 1);
             }
         }
         for (int i = 0; i < Bag.Stock._aces.Count; i++)
         {
             if (!Bag.Stock._aces[i]._isPurchased)
             {
-                Gerate(i, 3);
+                Generate(i, 3);
             }
         }
 
@@ -178,7 +178,7 @@ public class Shop : MonoBehaviour
         {
             if (!Bag.Stock._hairs[i]._isPurchased)
             {
-                Gerate(i, 4);
+                Generate(i, 4);
             }
         }
     }
